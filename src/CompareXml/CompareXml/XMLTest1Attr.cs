@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using CompareXmlCore.Model;
+
+namespace CompareXmlCore
+{
+    class XMLTest1Attr
+    {
+        public static bool test(XmlNode node, XmlNodeList list2)
+        {
+            if (node.NodeType != XmlNodeType.Element)
+            {
+                return false;
+            }
+
+            String name = node.Name;
+            bool retVal = false;
+
+            bool node1IsLeafElement = TestUtil.isLeafElement(node);
+
+            for (int i = 0; i < list2.Count; i++)
+            {
+                XmlNode n2 = list2.Item(i);
+                if (!TestUtil.isProcessedNode(n2)
+                        && n2.NodeType == node.NodeType
+                        && name.Equals(n2.Name))
+                {
+                    if (node1IsLeafElement)
+                    {
+                        retVal = test7(node, n2);
+                    }
+                    else
+                    {
+                        retVal = TestUtil.test3(node, n2) && test1(node, n2);
+                    }
+
+                    if (retVal)
+                    {
+                        updateNodes(node, n2);
+                        TestUtil.test3(node, n2, true);
+                        break;
+                    }
+                }
+            }
+            return retVal;
+        }
+
+        public static bool test7(XmlNode node1, XmlNode node2)
+        {
+            return TestUtil.isLeafElement(node2) && TestUtil.textMatch(node1, node2)
+                    && TestUtil.test3(node1, node2);
+        }
+
+        public static bool test1(XmlNode node1, XmlNode node2)
+        {
+            XmlNodeList list11 = node1.ChildNodes;
+
+            List<XmlNode> alreadyTestedNodes = new List<XmlNode>();
+            for (int i = 0; i < list11.Count; i++)
+            {
+                XmlNode n11 = list11.Item(i);
+                if (!n11.isTextType())
+                {
+                    TestList<XmlNode> matchingNodes = TestUtil.getMatchingNodes(n11, node2.ChildNodes);
+                    bool ret2 = false;
+                    for (int j = 0; j < matchingNodes.Count; j++)
+                    {
+                        XmlNode n2 = (XmlNode)matchingNodes.Item(j);
+                        ret2 = test2(n11, n2);
+                        if (ret2)
+                        {
+                            alreadyTestedNodes.Add(n2);
+                            updateNodes(n11, n2);
+                            TestUtil.test3(n11, n2, true);
+                            break;
+                        }
+                    }
+                    if (!ret2)
+                    {
+                        test6(node1, node2);
+                        return false;
+                    }
+
+                }
+            }
+
+            bool retVal = false;
+            for (XmlNode child = node2.FirstChild; child != null; child = child.NextSibling)
+            {
+                if (!child.isTextType() && !alreadyTestedNodes.Contains(child))
+                {
+                    retVal = true;
+                    break;
+                }
+
+            }
+            if (retVal)
+            {
+                test6(node1, node2);
+            }
+
+            return !retVal;
+        }
+
+        private static void test6(XmlNode node1, XmlNode node2)
+        {
+            node1.setUserData("status", null, null);
+            test5_1(node1);
+            test5(node1);
+            node2.setUserData("status", null, null);
+            test5_1(node2);
+            test5(node2);
+        }
+
+        private static void test5_1(XmlNode node)
+        {
+            if (node.Attributes == null)
+            {
+                return;
+            }
+            XmlAttributeCollection coll1 = node.Attributes;
+            for (int i = 0; i < coll1.Count; i++)
+            {
+                XmlNode n11 = coll1.Item(i);
+                n11.setUserData("status", null, null);
+            }
+        }
+
+        private static void test5(XmlNode node)
+        {
+            for (XmlNode child = node.FirstChild; child != null; child = child.NextSibling)
+            {
+                child.setUserData("status", null, null);
+                test5_1(child);
+                test5(child);
+            }
+        }
+
+        public static bool test2(XmlNode node1, XmlNode node2)
+        {
+            bool node1IsLeafElement = TestUtil.isLeafElement(node1),
+                node2IsLeafElement = TestUtil.isLeafElement(node2);
+
+            if (node1IsLeafElement)
+            {
+                if (node2IsLeafElement)
+                {
+                    if (TestUtil.textMatch(node1, node2) && TestUtil.test3(node1, node2))
+                    {
+                        return true;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            else if (!node1IsLeafElement
+                    && !node2IsLeafElement)
+            {
+                bool retVal = TestUtil.test3(node1, node2)
+                        && test1(node1, node2);
+                if (!retVal)
+                {
+                    test6(node1, node2);
+                }
+
+                return retVal;
+            }
+
+            return false;
+        }
+
+        public static void updateNodes(XmlNode node1, XmlNode node2)
+        {
+            TestStatus testStatus = new TestStatus(TestStatus.Status.NODE_MATCH);
+            testStatus.setRefNode(node2);
+            node1.setUserData("status", testStatus, null);
+
+            testStatus = new TestStatus(TestStatus.Status.NODE_MATCH);
+            testStatus.setRefNode(node1);
+            node2.setUserData("status", testStatus, null);
+        }
+
+    }
+}
