@@ -17,7 +17,10 @@ namespace CompareXmlCore.Model
             TEXT_NO_MATCH,
             TEXT_PARTIAL_MATCH,
             ROOT_ELEM_ISSUE,
-            ROOT_ELEM_ATTR_ISSUE
+            ROOT_ELEM_ATTR_ISSUE,
+            LEAF_NODE_MATCH_ORDER_MIXED,
+            LEAF_NODE_MATCH_ATTR_ORDER_MIXED,
+            NON_LEAF_NODE_MATCH_ORDER_MIXED
         };
 
         private XmlNode refNode;
