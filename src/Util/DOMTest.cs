@@ -27,13 +27,15 @@ namespace CompareXmlUI
 			switch (node.NodeType) {
 			case XmlNodeType.Element:
 			case XmlNodeType.Document:
-				XmlElement elem = (XmlElement) node;
-				test1(elem, level);
+				XmlElement elem = node as XmlElement;
+				if (elem != null)
+					test1(elem, level);
 				for (XmlNode child = node.FirstChild; child != null;
 				     child = child.NextSibling) {
 					test(child,level+1);
 				}
-				test3(elem, level);
+				if (elem != null)
+					test3(elem, level);
 				break;
 			case XmlNodeType.Comment:
 				break;

@@ -38,8 +38,8 @@ namespace CompareXml.Tests
         public void CompareMarksEachNodeAndItsCounterpart()
         {
             CompareResult result = compare(
-                "<root><same id='1'>a</same><text>old</text><book><t>x</t><a>y</a></book><attr v='1'>t</attr><only>z</only></root>",
-                "<root><attr v='2'>t</attr><book><t>x</t><a>changed</a></book><text>new</text><same id='1'>a</same></root>");
+                "<root><same id='1'>a</same><text>old</text><book><t>x</t><!--c--><a>y</a></book><attr v='1'>t</attr><only>z</only></root>",
+                "<root><attr v='2'>t</attr><book><t>x</t><!--c--><a>changed</a></book><text>new</text><same id='1'>a</same></root>");
 
             Assert.False(result.error);
             XmlDocument doc1 = result.doc1, doc2 = result.doc2;
@@ -99,7 +99,8 @@ namespace CompareXml.Tests
             Console.SetOut(output);
             try
             {
-                new DOMTest1().test(result.doc1.DocumentElement);
+                new DOMTest1().test(result.doc1);
+                new DOMTest().test(result.doc1);
             }
             finally
             {
@@ -108,6 +109,7 @@ namespace CompareXml.Tests
 
             Assert.Contains("No match found for Node with Name at following path:lost\npath:r,lost\n", output.ToString());
             Assert.DoesNotContain("path:r,a", output.ToString());
+            Assert.Contains("<r NODE_MATCH><a NODE_MATCH>1</a><lost NO_MATCH>2</lost></r>", output.ToString());
         }
 
         [Fact]

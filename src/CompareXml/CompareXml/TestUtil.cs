@@ -64,6 +64,10 @@ namespace CompareXmlCore
             XmlAttributeCollection coll1 = node1.Attributes;
             XmlAttributeCollection coll2 = node2.Attributes;
 
+            if (coll1 == null || coll2 == null)
+            {
+                return coll1 == coll2;
+            }
             if (coll1.Count != coll2.Count)
             {
                 return false;
