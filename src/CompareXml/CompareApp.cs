@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 namespace CompareXmlCore {
     class CompareApp {
-        private static ILogger LOGGER = CompareXml.CompareXmlLog.LogFactory.GetLogger();
+        private static ILogger LOGGER = LogFactory.GetLogger();
         public static CompareResult compare(string filePath1, string filePath2) {
             XmlDocument doc1 = new XmlDocument();
             doc1.PreserveWhitespace = true;
@@ -35,7 +35,7 @@ namespace CompareXmlCore {
             LOGGER.TraceInformation(
                 "File1::" + doc1.DocumentElement.Name + "::File2:::" + doc2.DocumentElement.Name);
             try {
-                test1(doc1.DocumentElement, doc2.DocumentElement);
+                compareElements(doc1.DocumentElement, doc2.DocumentElement);
             } catch (Exception e) {
                 LOGGER.TraceError("Error while performing compare operation" , e);
                 return CompareResult.errorResult("Error while performing compare operation\n" +e.ToString());
@@ -55,7 +55,7 @@ namespace CompareXmlCore {
             doc2.Load("resources/test2.xml");
             System.Diagnostics.Trace.TraceInformation(
                 "Test App:doc1::" + doc1.DocumentElement.Name + "::doc2:::" + doc2.DocumentElement.Name);
-            test1(doc1.DocumentElement, doc2.DocumentElement);
+            compareElements(doc1.DocumentElement, doc2.DocumentElement);
             return CompareResult.successResult(doc1, doc2);
         }
 
@@ -74,7 +74,7 @@ namespace CompareXmlCore {
         }
 
 
-        public static void test1(XmlElement elem1, XmlElement elem2) {
+        public static void compareElements(XmlElement elem1, XmlElement elem2) {
         
             XmlNodeList list11 = elem1.ChildNodes;
             XmlNodeList list21 = elem2.ChildNodes;
@@ -85,7 +85,7 @@ namespace CompareXmlCore {
                 if (UserData.isTextType(node1)) {
                     continue;
                 } 
-                bool res = XMLTest1Attr.test(node1, list21);
+                XMLTest1Attr.test(node1, list21);
             }
         
             for (int i = 0; i < list11.Count; i++) {
@@ -101,12 +101,12 @@ namespace CompareXmlCore {
                     LOGGER.TraceInformation("Partial Match Found");
                 }
             }
-            test4(list11, list21);
+            matchRemainingNodes(list11, list21);
         }
 
-        public static void test4(XmlNodeList list1, XmlNodeList list2) {
-            test3(list2);
-            test3(list2);
+        public static void matchRemainingNodes(XmlNodeList list1, XmlNodeList list2) {
+            matchOrderMixedNodes(list2);
+            matchOrderMixedNodes(list2);
             for (int i = 0; i < list1.Count; i++) {
                 XmlNode node1 = list1.Item(i);
                 if (UserData.isTextType(node1)) {
@@ -119,7 +119,7 @@ namespace CompareXmlCore {
                 UserData.setUserData(node1, "status", status, null);
             }
         }
-        private static void test3(XmlNodeList list2) {
+        private static void matchOrderMixedNodes(XmlNodeList list2) {
             for (int i = 0; i < list2.Count; i++) {
                 XmlNode node2 = list2.Item(i);
                 if (UserData.isTextType(node2)) {
@@ -134,7 +134,7 @@ namespace CompareXmlCore {
                 bool isLeaf = TestUtil.isLeafElement(node2);
                 TestInt testInt2 = null;
                 if (testCount2 != null) {
-                    List<CompareXmlCore.Model.TestInt> list = testCount2.getList();
+                    List<TestInt> list = testCount2.getList();
                     foreach (TestInt int1 in list) {
                         if (!TestUtil.isProcessedNode(int1.getRefNode())) {
                             testInt2 = int1;
@@ -143,7 +143,7 @@ namespace CompareXmlCore {
                     }
                 }
                 if (testInt2 != null) {
-                    bool match = test2(node2, testInt2);
+                    bool match = isMutualBestMatch(node2, testInt2);
                     if (match) {
                         TestStatus.Status status = 
                             isLeaf ? 
@@ -164,10 +164,10 @@ namespace CompareXmlCore {
             }
         }
                 
-        private static bool test2(XmlNode node2, CompareXmlCore.Model.TestInt testInt2) {
+        private static bool isMutualBestMatch(XmlNode node2, TestInt testInt2) {
             XmlNode matchNode2 = testInt2.getRefNode();
-            TestCollection<TestInt> test2Collection = (TestCollection<TestInt>)UserData.getUserData(matchNode2, "testcount");
-            List<TestInt> list = test2Collection.getList();
+            TestCollection<TestInt> candidates = (TestCollection<TestInt>)UserData.getUserData(matchNode2, "testcount");
+            List<TestInt> list = candidates.getList();
             foreach (TestInt int2 in list) {
                 XmlNode xmlNode = int2.getRefNode();
                 if (!TestUtil.isProcessedNode(xmlNode)) {

@@ -143,7 +143,7 @@ namespace CompareXmlCore
                     }
                 }
 
-                CompareApp.test4(list11, list21);
+                CompareApp.matchRemainingNodes(list11, list21);
             }
             else {
                 foreach (var testNode11 in listOfDifferentNodes)
