@@ -62,7 +62,7 @@ namespace CompareXmlCore {
 
         private static void checkRootElement(XmlElement elem1, XmlElement elem2) {
             if (elem1.Name.Equals(elem2.Name)) {
-                bool res = TestUtil.test3(elem1, elem2, true);
+                bool res = TestUtil.attributesMatch(elem1, elem2, true);
                 if (res) {
                     TestUtil.updateStatus(elem1, elem2, TestStatus.Status.NODE_MATCH);
                 } else {
@@ -153,7 +153,7 @@ namespace CompareXmlCore {
                                 TestStatus.Status.NON_LEAF_NODE_MATCH_ORDER_MIXED;
                         TestUtil.updateStatus(testInt2.getRefNode(), node2, status);
                         XMLTest6Attr.test1(testInt2.getRefNode(), node2, true);
-                        TestUtil.test8(testInt2.getRefNode(), node2, true);
+                        TestUtil.compareAttributes(testInt2.getRefNode(), node2, true);
                     } else {
                         LOGGER.TraceWarning("Test14.test1():skipped:" + node2);
                     }

@@ -47,19 +47,18 @@ namespace CompareXmlCore
                         && name.Equals(n2.Name, StringComparison.Ordinal))
                 {
                     matchingNodes.Add(n2);
-                    continue;
                 }
             }
 
             return matchingNodes;
         }
 
-        public static bool test3(XmlNode node1, XmlNode node2)
+        public static bool attributesMatch(XmlNode node1, XmlNode node2)
         {
-            return test3(node1, node2, false);
+            return attributesMatch(node1, node2, false);
         }
 
-        public static bool test3(XmlNode node1, XmlNode node2, bool update)
+        public static bool attributesMatch(XmlNode node1, XmlNode node2, bool update)
         {
             XmlAttributeCollection coll1 = node1.Attributes;
             XmlAttributeCollection coll2 = node2.Attributes;
@@ -131,13 +130,13 @@ namespace CompareXmlCore
             node2.setUserData("status", testStatus, null);
         }
 
-        public static TestInt test8(XmlNode node1, XmlNode node2, bool update)
+        public static TestInt compareAttributes(XmlNode node1, XmlNode node2, bool update)
         {
             XmlAttributeCollection coll1 = node1.Attributes;
             XmlAttributeCollection coll2 = node2.Attributes;
             int attrCount = 0;
             List<XmlNode> alreadyTested = new List<XmlNode>();
-            List<XmlNode> attrSame = new List<XmlNode>();
+            List<XmlNode> unmatchedAttrs = new List<XmlNode>();
             for (int i = 0; i < coll1.Count; i++)
             {
                 XmlNode n1 = coll1.Item(i);
@@ -163,12 +162,12 @@ namespace CompareXmlCore
 
                 if (!matched)
                 {
-                    attrSame.Add(n1);
+                    unmatchedAttrs.Add(n1);
                 }
             }
-            int difftNameSameValCount = 0;
-            List<XmlNode> attrValSame = new List<XmlNode>();
-            foreach (XmlNode n1 in attrSame)
+            int valueMismatchCount = 0;
+            List<XmlNode> unmatchedNames = new List<XmlNode>();
+            foreach (XmlNode n1 in unmatchedAttrs)
             {
                 bool matched = false;
                 for (int j = 0; j < coll2.Count; j++)
@@ -179,7 +178,7 @@ namespace CompareXmlCore
                     {
                         matched = true;
                         alreadyTested.Add(n2);
-                        difftNameSameValCount++;
+                        valueMismatchCount++;
                         if (!update)
                         {
                             break;
@@ -191,12 +190,12 @@ namespace CompareXmlCore
 
                 if (!matched)
                 {
-                    attrValSame.Add(n1);
+                    unmatchedNames.Add(n1);
                 }
 
             }
-            int diffValueCount = 0;
-            foreach (XmlNode n1 in attrValSame)
+            int nameMismatchCount = 0;
+            foreach (XmlNode n1 in unmatchedNames)
             {
                 for (int j = 0; j < coll2.Count; j++)
                 {
@@ -204,7 +203,7 @@ namespace CompareXmlCore
                     if (!alreadyTested.Contains(n2)
                             && n1.Value.Equals(n2.Value))
                     {
-                        diffValueCount++;
+                        nameMismatchCount++;
                         if (!update)
                         {
                             break;
@@ -216,7 +215,7 @@ namespace CompareXmlCore
 
             }
 
-            return new TestInt(attrCount, difftNameSameValCount, diffValueCount);
+            return new TestInt(attrCount, valueMismatchCount, nameMismatchCount);
         }
     }
 }

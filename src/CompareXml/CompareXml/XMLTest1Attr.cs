@@ -33,13 +33,13 @@ namespace CompareXmlCore
                     }
                     else
                     {
-                        retVal = TestUtil.test3(node, n2) && test1(node, n2);
+                        retVal = TestUtil.attributesMatch(node, n2) && test1(node, n2);
                     }
 
                     if (retVal)
                     {
                         updateNodes(node, n2);
-                        TestUtil.test3(node, n2, true);
+                        TestUtil.attributesMatch(node, n2, true);
                         break;
                     }
                 }
@@ -50,7 +50,7 @@ namespace CompareXmlCore
         public static bool test7(XmlNode node1, XmlNode node2)
         {
             return TestUtil.isLeafElement(node2) && TestUtil.textMatch(node1, node2)
-                    && TestUtil.test3(node1, node2);
+                    && TestUtil.attributesMatch(node1, node2);
         }
 
         public static bool test1(XmlNode node1, XmlNode node2)
@@ -73,7 +73,7 @@ namespace CompareXmlCore
                         {
                             alreadyTestedNodes.Add(n2);
                             updateNodes(n11, n2);
-                            TestUtil.test3(n11, n2, true);
+                            TestUtil.attributesMatch(n11, n2, true);
                             break;
                         }
                     }
@@ -147,7 +147,7 @@ namespace CompareXmlCore
             {
                 if (node2IsLeafElement)
                 {
-                    if (TestUtil.textMatch(node1, node2) && TestUtil.test3(node1, node2))
+                    if (TestUtil.textMatch(node1, node2) && TestUtil.attributesMatch(node1, node2))
                     {
                         return true;
                     }
@@ -160,7 +160,7 @@ namespace CompareXmlCore
             else if (!node1IsLeafElement
                     && !node2IsLeafElement)
             {
-                bool retVal = TestUtil.test3(node1, node2)
+                bool retVal = TestUtil.attributesMatch(node1, node2)
                         && test1(node1, node2);
                 if (!retVal)
                 {

@@ -42,7 +42,7 @@ namespace CompareXmlCore
             {
                 XmlNode n = nl.Item(i);
                 retVal2 = test1(node, n, false);
-                retVal3 = TestUtil.test8(node, n, false);
+                retVal3 = TestUtil.compareAttributes(node, n, false);
                 updateCount(retVal2, retVal3, node, n);
             }
 
@@ -75,7 +75,7 @@ namespace CompareXmlCore
                             if (node2IsLeafElement)
                             {
                                 if (!(TestUtil.textMatch(n11, n21)
-                                        && TestUtil.test3(n11, n21)))
+                                        && TestUtil.attributesMatch(n11, n21)))
                                 {
                                     continue;
                                 }
@@ -92,7 +92,7 @@ namespace CompareXmlCore
                         if (!node1IsLeafElement && !node2IsLeafElement)
                         {
                             bool nodeMatched = false;
-                            if (TestUtil.test3(n11, n21))
+                            if (TestUtil.attributesMatch(n11, n21))
                             {
                                 TestInt retVal = test1(n11, n21, updateNode);
 
@@ -197,7 +197,7 @@ namespace CompareXmlCore
                 if(TestUtil.isLeafElement(n2))
                 {
                     commonTxt = test7(text, n2.InnerText.Trim());
-                    tint2 = TestUtil.test8(node, n2, false);
+                    tint2 = TestUtil.compareAttributes(node, n2, false);
                     updateCount(new TestInt(commonTxt, 0), tint2, node, n2);
                 }
             }
