@@ -85,7 +85,7 @@ namespace CompareXmlCore {
                 if (UserData.isTextType(node1)) {
                     continue;
                 } 
-                XMLTest1Attr.test(node1, list21);
+                XMLTest1Attr.findExactMatch(node1, list21);
             }
         
             for (int i = 0; i < list11.Count; i++) {

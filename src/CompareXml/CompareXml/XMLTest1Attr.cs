@@ -8,7 +8,7 @@ namespace CompareXmlCore
 {
     class XMLTest1Attr
     {
-        public static bool test(XmlNode node, XmlNodeList list2)
+        public static bool findExactMatch(XmlNode node, XmlNodeList list2)
         {
             if (node.NodeType != XmlNodeType.Element)
             {
@@ -29,11 +29,11 @@ namespace CompareXmlCore
                 {
                     if (node1IsLeafElement)
                     {
-                        retVal = test7(node, n2);
+                        retVal = leafNodesMatch(node, n2);
                     }
                     else
                     {
-                        retVal = TestUtil.attributesMatch(node, n2) && test1(node, n2);
+                        retVal = TestUtil.attributesMatch(node, n2) && childrenMatch(node, n2);
                     }
 
                     if (retVal)
@@ -47,13 +47,13 @@ namespace CompareXmlCore
             return retVal;
         }
 
-        public static bool test7(XmlNode node1, XmlNode node2)
+        public static bool leafNodesMatch(XmlNode node1, XmlNode node2)
         {
             return TestUtil.isLeafElement(node2) && TestUtil.textMatch(node1, node2)
                     && TestUtil.attributesMatch(node1, node2);
         }
 
-        public static bool test1(XmlNode node1, XmlNode node2)
+        public static bool childrenMatch(XmlNode node1, XmlNode node2)
         {
             XmlNodeList list11 = node1.ChildNodes;
 
@@ -64,12 +64,12 @@ namespace CompareXmlCore
                 if (!n11.isTextType())
                 {
                     TestList<XmlNode> matchingNodes = TestUtil.getMatchingNodes(n11, node2.ChildNodes);
-                    bool ret2 = false;
+                    bool childMatched = false;
                     for (int j = 0; j < matchingNodes.Count; j++)
                     {
-                        XmlNode n2 = (XmlNode)matchingNodes.Item(j);
-                        ret2 = test2(n11, n2);
-                        if (ret2)
+                        XmlNode n2 = matchingNodes.Item(j);
+                        childMatched = nodesMatch(n11, n2);
+                        if (childMatched)
                         {
                             alreadyTestedNodes.Add(n2);
                             updateNodes(n11, n2);
@@ -77,9 +77,9 @@ namespace CompareXmlCore
                             break;
                         }
                     }
-                    if (!ret2)
+                    if (!childMatched)
                     {
-                        test6(node1, node2);
+                        clearStatus(node1, node2);
                         return false;
                     }
 
@@ -98,23 +98,23 @@ namespace CompareXmlCore
             }
             if (retVal)
             {
-                test6(node1, node2);
+                clearStatus(node1, node2);
             }
 
             return !retVal;
         }
 
-        private static void test6(XmlNode node1, XmlNode node2)
+        private static void clearStatus(XmlNode node1, XmlNode node2)
         {
             node1.setUserData("status", null, null);
-            test5_1(node1);
-            test5(node1);
+            clearAttributeStatus(node1);
+            clearDescendantStatus(node1);
             node2.setUserData("status", null, null);
-            test5_1(node2);
-            test5(node2);
+            clearAttributeStatus(node2);
+            clearDescendantStatus(node2);
         }
 
-        private static void test5_1(XmlNode node)
+        private static void clearAttributeStatus(XmlNode node)
         {
             if (node.Attributes == null)
             {
@@ -128,17 +128,17 @@ namespace CompareXmlCore
             }
         }
 
-        private static void test5(XmlNode node)
+        private static void clearDescendantStatus(XmlNode node)
         {
             for (XmlNode child = node.FirstChild; child != null; child = child.NextSibling)
             {
                 child.setUserData("status", null, null);
-                test5_1(child);
-                test5(child);
+                clearAttributeStatus(child);
+                clearDescendantStatus(child);
             }
         }
 
-        public static bool test2(XmlNode node1, XmlNode node2)
+        public static bool nodesMatch(XmlNode node1, XmlNode node2)
         {
             bool node1IsLeafElement = TestUtil.isLeafElement(node1),
                 node2IsLeafElement = TestUtil.isLeafElement(node2);
@@ -161,10 +161,10 @@ namespace CompareXmlCore
                     && !node2IsLeafElement)
             {
                 bool retVal = TestUtil.attributesMatch(node1, node2)
-                        && test1(node1, node2);
+                        && childrenMatch(node1, node2);
                 if (!retVal)
                 {
-                    test6(node1, node2);
+                    clearStatus(node1, node2);
                 }
 
                 return retVal;
