@@ -96,7 +96,7 @@ namespace CompareXmlCore {
                 if( TestUtil.isProcessedNode(node1)) {
                      continue;
                 }
-                bool match = XMLTest6Attr.test(node1, list21);
+                bool match = XMLTest6Attr.scoreCandidates(node1, list21);
                 if (match) {
                     LOGGER.TraceInformation("Partial Match Found");
                 }
@@ -152,7 +152,7 @@ namespace CompareXmlCore {
                             : 
                                 TestStatus.Status.NON_LEAF_NODE_MATCH_ORDER_MIXED;
                         TestUtil.updateStatus(testInt2.getRefNode(), node2, status);
-                        XMLTest6Attr.test1(testInt2.getRefNode(), node2, true);
+                        XMLTest6Attr.compareChildren(testInt2.getRefNode(), node2, true);
                         TestUtil.compareAttributes(testInt2.getRefNode(), node2, true);
                     } else {
                         LOGGER.TraceWarning("Test14.test1():skipped:" + node2);

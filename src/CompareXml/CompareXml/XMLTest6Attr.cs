@@ -8,7 +8,7 @@ namespace CompareXmlCore
 {
     class XMLTest6Attr
     {
-        public static bool test(XmlNode node, XmlNodeList list2)
+        public static bool scoreCandidates(XmlNode node, XmlNodeList list2)
         {
             if (node.NodeType != XmlNodeType.Element)
             {
@@ -16,7 +16,6 @@ namespace CompareXmlCore
             }
 
             TestList<XmlNode> nl = TestUtil.getMatchingNodes(node, list2);
-            list2 = null;
 
             bool isLeafElement = TestUtil.isLeafElement(node);
             TestStatus status = null;
@@ -30,26 +29,26 @@ namespace CompareXmlCore
                     return false;
                 }
 
-                test4(node, nl);
+                scoreLeafCandidates(node, nl);
                 return true;
             }
 
 
             //Only for ELEMENT type node (should be tested after leaf element nodes)
-            TestInt retVal2 = null,
-                    retVal3 = null;
+            TestInt childScore = null,
+                    attrScore = null;
             for (int i = 0; i < nl.Count; i++)
             {
                 XmlNode n = nl.Item(i);
-                retVal2 = test1(node, n, false);
-                retVal3 = TestUtil.compareAttributes(node, n, false);
-                updateCount(retVal2, retVal3, node, n);
+                childScore = compareChildren(node, n, false);
+                attrScore = TestUtil.compareAttributes(node, n, false);
+                updateCount(childScore, attrScore, node, n);
             }
 
             return true;
         }
 
-        public static TestInt test1(XmlNode node1, XmlNode node2, bool updateNode)
+        public static TestInt compareChildren(XmlNode node1, XmlNode node2, bool updateNode)
         {
             int foundCount = 0, diffSameChildCount = 0;
             XmlNodeList list11 = node1.ChildNodes;
@@ -94,9 +93,9 @@ namespace CompareXmlCore
                             bool nodeMatched = false;
                             if (TestUtil.attributesMatch(n11, n21))
                             {
-                                TestInt retVal = test1(n11, n21, updateNode);
+                                TestInt retVal = compareChildren(n11, n21, updateNode);
 
-                                int cc = test3(n11), cc2 = test3(n21);
+                                int cc = countNonTextChildren(n11), cc2 = countNonTextChildren(n21);
 
                                 if (retVal.getCount() == cc && cc == cc2)
                                 {
@@ -117,7 +116,7 @@ namespace CompareXmlCore
                                 // continuing to next n1.
                             }
                             if (!nodeMatched) {
-                                test6(n11, n21);
+                                clearStatus(n11, n21);
                             }
                         }
                     }
@@ -134,12 +133,12 @@ namespace CompareXmlCore
                 XmlNodeList list21 = node2.ChildNodes;
                 for (int i = 0; i < list11.Count; i++)
                 {
-                    XmlNode testNode11 = (XmlNode)list11.Item(i);
+                    XmlNode testNode11 = list11.Item(i);
 
                     if (!testNode11.isTextType()
                             && !TestUtil.isProcessedNode(testNode11))
                     {
-                        test(testNode11, list21);
+                        scoreCandidates(testNode11, list21);
                     }
                 }
 
@@ -168,37 +167,37 @@ namespace CompareXmlCore
             return new TestInt(foundCount, diffSameChildCount);
         }
 
-        private static void  test6(XmlNode node1, XmlNode node2)
+        private static void  clearStatus(XmlNode node1, XmlNode node2)
         {
             node1.setUserData("status", null, null);
-            test5(node1);
+            clearDescendantStatus(node1);
 		    node2.setUserData("status", null, null);
-		    test5(node2);
+		    clearDescendantStatus(node2);
 	    }
 
-        private static void test5(XmlNode node)
+        private static void clearDescendantStatus(XmlNode node)
         {
             for (XmlNode child = node.FirstChild; child != null; child = child.NextSibling)
             {
                 child.setUserData("status", null, null);
-                test5(child);
+                clearDescendantStatus(child);
             }
         }
 
-        private static void test4(XmlNode node, XmlNodeList list2)
+        private static void scoreLeafCandidates(XmlNode node, XmlNodeList list2)
         {
             String text = node.InnerText.Trim();
             int commonTxt = 0;
-            TestInt tint2 = null;
+            TestInt attrScore = null;
             for (int i = 0; i < list2.Count; i++)
             {
                 XmlNode n2 = list2.Item(i);
 
                 if(TestUtil.isLeafElement(n2))
                 {
-                    commonTxt = test7(text, n2.InnerText.Trim());
-                    tint2 = TestUtil.compareAttributes(node, n2, false);
-                    updateCount(new TestInt(commonTxt, 0), tint2, node, n2);
+                    commonTxt = commonTextLength(text, n2.InnerText.Trim());
+                    attrScore = TestUtil.compareAttributes(node, n2, false);
+                    updateCount(new TestInt(commonTxt, 0), attrScore, node, n2);
                 }
             }
         }
@@ -223,7 +222,7 @@ namespace CompareXmlCore
             counter.add(tint);
         }
 
-        private static int test7(String text1, String text2) {
+        private static int commonTextLength(String text1, String text2) {
 		    if (text2.Contains(text1)) {
 			    return text1.Length;
 		    } else if (text1.Contains(text2)) {
@@ -232,7 +231,7 @@ namespace CompareXmlCore
 		    return 0;
 	    }
 
-        private static int test3(XmlNode node)
+        private static int countNonTextChildren(XmlNode node)
         {
             int count = 0;
             XmlNodeList list = node.ChildNodes;
