@@ -6,50 +6,50 @@ namespace CompareXmlCore.Model
     class TestInt
         : IComparable
     {
-        private int count;
-        private int count2;
-        private int var1, var2, var3;
+        private int matchCount;
+        private int sameNameCount;
+        private int attrMatchCount, attrValueMismatchCount, attrNameMismatchCount;
 
         private XmlNode refNode;
 
-        public TestInt(int var1, int var2, int var3)
+        public TestInt(int attrMatchCount, int attrValueMismatchCount, int attrNameMismatchCount)
         {
-            this.var1 = var1;
-            this.var2 = var2;
-            this.var3 = var3;
+            this.attrMatchCount = attrMatchCount;
+            this.attrValueMismatchCount = attrValueMismatchCount;
+            this.attrNameMismatchCount = attrNameMismatchCount;
         }
 
-        public TestInt(int count, int count2)
+        public TestInt(int matchCount, int sameNameCount)
         {
-            this.count = count;
-            this.count2 = count2;
+            this.matchCount = matchCount;
+            this.sameNameCount = sameNameCount;
         }
 
-        public TestInt(TestInt testInt, TestInt testInt1, XmlNode refNode)
+        public TestInt(TestInt childCounts, TestInt attrCounts, XmlNode refNode)
         {
-            this.count = testInt.count;
-            this.count2 = testInt.count2;
-            this.var1 = testInt1.var1;
-            this.var2 = testInt1.var2;
-            this.var3 = testInt1.var3;
+            this.matchCount = childCounts.matchCount;
+            this.sameNameCount = childCounts.sameNameCount;
+            this.attrMatchCount = attrCounts.attrMatchCount;
+            this.attrValueMismatchCount = attrCounts.attrValueMismatchCount;
+            this.attrNameMismatchCount = attrCounts.attrNameMismatchCount;
             this.refNode = refNode;
         }
-        public int CompareTo(Object testInt1) {
-		    TestInt testCount = (TestInt) testInt1;
-		    if (testCount == null) {
+        public int CompareTo(Object obj) {
+		    TestInt other = (TestInt) obj;
+		    if (other == null) {
 			    return 1;
 		    }
-		    int retVal = test(count, testCount.count);
+		    int retVal = compare(matchCount, other.matchCount);
 		    if (retVal == 0) {
-			    retVal = test(count2, testCount.count2);
+			    retVal = compare(sameNameCount, other.sameNameCount);
 			    if (retVal == 0) {
-                    retVal = test(var1, testCount.var1);
+                    retVal = compare(attrMatchCount, other.attrMatchCount);
                     if (retVal == 0)
                     {
-                        retVal = test(var2, testCount.var2);
+                        retVal = compare(attrValueMismatchCount, other.attrValueMismatchCount);
                         if (retVal == 0)
                         {
-                            retVal = test(var3, testCount.var3);
+                            retVal = compare(attrNameMismatchCount, other.attrNameMismatchCount);
                         }
                     }
 			    }
@@ -58,11 +58,11 @@ namespace CompareXmlCore.Model
 		    return retVal;
 
 	    }
-        private int test(int var1, int var2)
+        private int compare(int value1, int value2)
         {
-		    if (var1 < var2) {
+		    if (value1 < value2) {
 			    return -1;
-		    } else if (var1 > var2) {
+		    } else if (value1 > value2) {
 			    return 1;
 		    }
 		    return 0;
@@ -75,7 +75,7 @@ namespace CompareXmlCore.Model
 
         public int getCount()
         {
-            return count;
+            return matchCount;
         }
     }
 }
