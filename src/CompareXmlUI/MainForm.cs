@@ -59,8 +59,8 @@ namespace CompareXmlUI
             {
                 foreach (XmlDocument doc in new XmlDocument[] { result.doc1, result.doc2 })
                 {
-                    new DOMTest().test(doc.DocumentElement);
-                    new DOMTest1().test(doc.DocumentElement);
+                    new DOMTest().print(doc.DocumentElement);
+                    new DOMTest1().report(doc.DocumentElement);
                 }
             }
         }

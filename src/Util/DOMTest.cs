@@ -10,10 +10,10 @@ namespace CompareXmlUI
 	{
 		private StringBuilder builder;
 
-		public void test(XmlNode node)
+		public void print(XmlNode node)
 		{
 			builder = new StringBuilder();
-			test(node, 0);
+			print(node, 0);
 
 			Console.WriteLine("-----------------");
 
@@ -22,20 +22,20 @@ namespace CompareXmlUI
 			builder = null;
 		}
 
-		public void test(XmlNode node, int level)
+		public void print(XmlNode node, int level)
 		{
 			switch (node.NodeType) {
 			case XmlNodeType.Element:
 			case XmlNodeType.Document:
 				XmlElement elem = node as XmlElement;
 				if (elem != null)
-					test1(elem, level);
+					printStartTag(elem, level);
 				for (XmlNode child = node.FirstChild; child != null;
 				     child = child.NextSibling) {
-					test(child,level+1);
+					print(child,level+1);
 				}
 				if (elem != null)
-					test3(elem, level);
+					printEndTag(elem, level);
 				break;
 			case XmlNodeType.Comment:
 				break;
@@ -45,26 +45,26 @@ namespace CompareXmlUI
 			}
 		}
 
-		private void test4(int level)
+		private void indent(int level)
 		{
 		}
 
-		private void test3(XmlElement elem, int level)
+		private void printEndTag(XmlElement elem, int level)
 		{
-			test4(level);
+			indent(level);
 			builder.Append("</" + elem.Name + '>');
 		}
 
-		private void test1(XmlElement elem, int level)
+		private void printStartTag(XmlElement elem, int level)
 		{
-			test4(level);
+			indent(level);
 			builder.Append('<' + elem.Name);
-			test2(elem.Attributes);
-			test5(elem);
+			printAttributes(elem.Attributes);
+			printStatus(elem);
 			builder.Append('>');
 		}
 
-		private void test5(XmlNode elem)
+		private void printStatus(XmlNode elem)
 		{
 			TestStatus status = (TestStatus) UserData.getUserData(elem, "status");
 			if (status == null)
@@ -72,7 +72,7 @@ namespace CompareXmlUI
 			builder.Append(" " + status.getStatus());
 		}
 
-		private void test2(XmlAttributeCollection map)
+		private void printAttributes(XmlAttributeCollection map)
 		{
 			if (map == null || map.Count == 0)
 				return;
@@ -81,7 +81,7 @@ namespace CompareXmlUI
 				XmlNode attr = map.Item(i);
 				builder.Append(attr.Name + '=');
 				builder.Append('"' + attr.Value + '"');
-				test5(attr);
+				printStatus(attr);
 			}
 		}
 

@@ -10,11 +10,11 @@ namespace CompareXmlUI
 	{
 		private StringBuilder builder;
 
-		public void test(XmlNode node)
+		public void report(XmlNode node)
 		{
 			builder = new StringBuilder();
 			Console.WriteLine("-----" + node);
-			test(node, 0);
+			report(node, 0);
 
 			Console.WriteLine("-----------------");
 
@@ -23,17 +23,17 @@ namespace CompareXmlUI
 			builder = null;
 		}
 
-		public void test(XmlNode node, int level)
+		public void report(XmlNode node, int level)
 		{
 			switch (node.NodeType) {
 			case XmlNodeType.Element:
 			case XmlNodeType.Document:
 				XmlElement elem = node as XmlElement;
 				if (elem != null)
-					test1(elem, level);
+					reportElement(elem, level);
 				for (XmlNode child = node.FirstChild; child != null;
 				     child = child.NextSibling) {
-					test(child,level+1);
+					report(child,level+1);
 				}
 				break;
 			case XmlNodeType.Comment:
@@ -41,22 +41,22 @@ namespace CompareXmlUI
 			}
 		}
 
-		private void test4(int level)
+		private void indent(int level)
 		{
 		}
 
-		private void test3(XmlElement elem, int level)
+		private void printEndTag(XmlElement elem, int level)
 		{
-			test4(level);
+			indent(level);
 			builder.Append("</" + elem.Name + '>');
 		}
 
-		private void test1(XmlElement elem, int level)
+		private void reportElement(XmlElement elem, int level)
 		{
-			test5( elem);
+			reportStatus( elem);
 		}
 
-		private void test5(XmlNode elem)
+		private void reportStatus(XmlNode elem)
 		{
 			TestStatus status = (TestStatus) UserData.getUserData(elem, "status");
 			if (status == null)
@@ -112,7 +112,7 @@ namespace CompareXmlUI
 		}
 
 
-		private void test2(XmlAttributeCollection map)
+		private void printAttributes(XmlAttributeCollection map)
 		{
 			if (map == null || map.Count == 0)
 				return;
@@ -121,7 +121,7 @@ namespace CompareXmlUI
 				XmlNode attr = map.Item(i);
 				builder.Append(attr.Name + '=');
 				builder.Append('"' + attr.Value + '"');
-				test5(attr);
+				reportStatus(attr);
 			}
 		}
 

@@ -99,8 +99,8 @@ namespace CompareXml.Tests
             Console.SetOut(output);
             try
             {
-                new DOMTest1().test(result.doc1);
-                new DOMTest().test(result.doc1);
+                new DOMTest1().report(result.doc1);
+                new DOMTest().print(result.doc1);
             }
             finally
             {
