@@ -155,7 +155,7 @@ namespace CompareXmlCore {
                         XMLTest6Attr.compareChildren(testInt2.getRefNode(), node2, true);
                         TestUtil.compareAttributes(testInt2.getRefNode(), node2, true);
                     } else {
-                        LOGGER.TraceWarning("Test14.test1():skipped:" + node2);
+                        LOGGER.TraceWarning("matchOrderMixedNodes():skipped:" + node2);
                     }
                 } else {
                     TestStatus status = new TestStatus(TestStatus.Status.NO_MATCH);
