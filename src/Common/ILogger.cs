@@ -1,7 +1,5 @@
 using System;
 
-#pragma warning disable 168
-
 namespace CompareXml.CompareXmlLog
 {
     interface ILogger

@@ -4,14 +4,14 @@ using System.Xml;
 namespace CompareXml.CompareXmlCore.Model {
     internal class TextRange {
         private List<TextRange> subRanges = new List<TextRange>();
-        private XmlNode tempNode;
+        private XmlNode rangeNode;
         public int start;
         public int end;
         public XmlNode node {
-            get { return tempNode; }
+            get { return rangeNode; }
             set {
-                tempNode = value;
-                global::CompareXmlCore.UserData.setUserData(tempNode, "textrangeattr", this, null);
+                rangeNode = value;
+                global::CompareXmlCore.UserData.setUserData(rangeNode, "textrangeattr", this, null);
             }
         }
 
@@ -30,8 +30,7 @@ namespace CompareXml.CompareXmlCore.Model {
         }
 
         public TextRange getMatchingRange(int line) {
-            bool res = contains(line);
-            if (!res) {
+            if (!contains(line)) {
                 return null;
             }
             TextRange toreturn = this;

@@ -3,8 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using CompareXml.CompareXmlLog;
 
-#pragma warning disable 168
-
 namespace CompareXmlUtil
 {
     class Validator
